@@ -44,6 +44,7 @@ namespace WPFClass.Tests
                 Button( form, "btnForward" ).PerformClick();
                 Assert.Same( c, tree.SelectedNode );
                 form.Close();
+                Assert.Contains( AppConfig.MAINFORM_KEY, new melnolin.clsXmlIni( AppConfig.INI_FILE ).ReadKeys( AppConfig.FORM_SEC ) );
             }
         }
 

@@ -69,6 +69,7 @@ namespace WPFClass
                 SearchNext();
             }
             frm.Dispose();
+            tvTree.Focus();
         }
 
         // ツリーに表示される順にノードを集める
