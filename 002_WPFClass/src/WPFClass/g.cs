@@ -193,7 +193,7 @@ namespace WPFClass
                 return;
             }
 
-            if( FList.Count > 1 ) {
+            if( FList.Count > 0 ) {
                 FBackButton.Enabled = true;
                 FForeButton.Enabled = false;
             }

@@ -60,7 +60,7 @@ namespace melnolin
 
 			//暗号化する文字列をバイト配列に変換する
 			byte[] textBytes = 
-				Encoding.Default.GetBytes(text);
+				Encoding.GetEncoding("shift-jis").GetBytes(text);
 
 			//対称アルゴリズムのオブジェクトを作成する
 			ICryptoTransform ct = RC2.CreateEncryptor();
