@@ -48,33 +48,52 @@ namespace WPFClass.Tests
             }
         }
 
+        static int FClosedMessages;
+
+        // 開いたダイアログに答える: 検索ダイアログには文字列を入れて[検索]を押し、メッセージボックスは閉じる
+        static void Answer( object sender, EventArgs e )
+        {
+            foreach( Form f in Application.OpenForms ) {
+                if( f is frmTreeSearch ) {
+                    f.Controls["cmbSearch"].Text = "BET";
+                    ( (Button)f.Controls["btnSearch"] ).PerformClick();
+                    return;
+                }
+                if( !( f is frmMain ) ) {
+                    FClosedMessages++;
+                    f.Close();
+                    return;
+                }
+            }
+        }
+
+        static void PressF3( frmMain form )
+        {
+            typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( form, new object[] { new KeyEventArgs( Keys.F3 ) } );
+        }
+
         [Fact]
-        public void SearchSelectsMatchesAndF3FindsTheNext()
+        public void SearchSelectsMatchesAndF3FindsTheNextUntilNoneIsLeft()
         {
             using( new WorkFolder() ) {
                 frmMain form = OpenMain( "Alpha\n\tbeta\n\t\tgamma\nAlphabet\n" );
                 TreeView tree = (TreeView)form.Controls["tvTree"];
                 tree.SelectedNode = tree.Nodes[0];
-
-                // 検索ダイアログが開いたら文字列を入れて[検索]を押す
-                EventHandler answer = null;
-                answer = delegate {
-                    foreach( Form f in Application.OpenForms ) {
-                        if( f is frmTreeSearch ) {
-                            Application.Idle -= answer;
-                            f.Controls["cmbSearch"].Text = "BET";
-                            ( (Button)f.Controls["btnSearch"] ).PerformClick();
-                            return;
-                        }
-                    }
-                };
-                Application.Idle += answer;
-                Button( form, "btnSearch" ).PerformClick();
-                Assert.Equal( "beta", tree.SelectedNode.Text );
-
-                typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( form, new object[] { new KeyEventArgs( Keys.F3 ) } );
-                Assert.Equal( "Alphabet", tree.SelectedNode.Text );
-                form.Close();
+                FClosedMessages = 0;
+                Application.Idle += Answer;
+                try {
+                    Button( form, "btnSearch" ).PerformClick();
+                    Assert.Equal( "beta", tree.SelectedNode.Text );
+                    PressF3( form );
+                    Assert.Equal( "Alphabet", tree.SelectedNode.Text );
+                    Assert.Equal( 0, FClosedMessages );
+                    PressF3( form );
+                    Assert.Equal( 1, FClosedMessages );
+                    Assert.Equal( "Alphabet", tree.SelectedNode.Text );
+                } finally {
+                    Application.Idle -= Answer;
+                    form.Close();
+                }
             }
         }
 

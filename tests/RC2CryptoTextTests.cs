@@ -14,5 +14,14 @@ namespace WPFClass.Tests
             Assert.NotEqual( "テスト abc", encrypted );
             Assert.Equal( "テスト abc", new clsRC2CryptoText( "abcdefgh" ).DecryptFromBase64( encrypted ) );
         }
+
+        [Fact]
+        public void EmptyTextAndIllegalPasswordLengthThrow()
+        {
+            Exception empty = Assert.Throws<Exception>( () => new clsRC2CryptoText( "abcdefgh" ).Encrypt( "" ) );
+            Assert.Equal( "暗号化するテキストが空です", empty.Message );
+            Exception password = Assert.Throws<Exception>( () => new clsRC2CryptoText( "abc" ).Encrypt( "テスト" ) );
+            Assert.Equal( "パスワードの長さが不正です", password.Message );
+        }
     }
 }
