@@ -98,6 +98,29 @@ namespace WPFClass.Tests
         }
 
         [Fact]
+        public void MissingOrMalformedTreeFileShowsAMessageAndAnEmptyTree()
+        {
+            foreach( string tree in new[] { null, "a\n\t\tb\n" } ) {
+                using( new WorkFolder() ) {
+                    FClosedMessages = 0;
+                    Application.Idle += Answer;
+                    try {
+                        if( tree != null ) {
+                            File.WriteAllText( AppConfig.TRE_FILE, tree );
+                        }
+                        frmMain form = new frmMain();
+                        form.Show();
+                        Assert.Equal( 1, FClosedMessages );
+                        Assert.Empty( ( (TreeView)form.Controls["tvTree"] ).Nodes );
+                        form.Close();
+                    } finally {
+                        Application.Idle -= Answer;
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void TreeSearchKeepsTwentyLastSearchesForTheNextTime()
         {
             using( new WorkFolder() ) {
