@@ -24,6 +24,28 @@ namespace WPFClass.Tests
         }
 
         [Fact]
+        public void StartupScreenShowsTheVersionAndOKClosesIt()
+        {
+            string version = null;
+            EventHandler ok = delegate {
+                foreach( Form f in Application.OpenForms ) {
+                    if( f is frmSplash ) {
+                        version = f.Controls["lblVersion"].Text;
+                        ( (Button)f.Controls["btnOK"] ).PerformClick();
+                        return;
+                    }
+                }
+            };
+            Application.Idle += ok;
+            try {
+                Program.ShowSplashForm();
+            } finally {
+                Application.Idle -= ok;
+            }
+            Assert.Equal( "バージョン " + AppConfig.VERSION, version );
+        }
+
+        [Fact]
         public void LoadsTreeThenBackAndForwardReselectVisitedNodes()
         {
             using( new WorkFolder() ) {
