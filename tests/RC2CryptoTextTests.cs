@@ -13,6 +13,9 @@ namespace WPFClass.Tests
             string encrypted = crypto.EncryptToBase64( "テスト abc" );
             Assert.NotEqual( "テスト abc", encrypted );
             Assert.Equal( "テスト abc", new clsRC2CryptoText( "abcdefgh" ).DecryptFromBase64( encrypted ) );
+            foreach( string password in new[] { "abcde", "abcdefghijklmnop" } ) {   // 8バイト以外の使える長さ
+                Assert.Equal( "テスト abc", new clsRC2CryptoText( password ).DecryptFromBase64( new clsRC2CryptoText( password ).EncryptToBase64( "テスト abc" ) ) );
+            }
         }
 
         [Fact]

@@ -90,8 +90,9 @@ namespace WPFClass
 
         private void btnSearch_Click(object sender, EventArgs e)
         {
-            cmbSearch.Items.Insert(0, cmbSearch.Text);
             FSearchText = cmbSearch.Text;
+            cmbSearch.Items.Remove(FSearchText);   // 同じ文字列は先頭に移す
+            cmbSearch.Items.Insert(0, FSearchText);
             this.DialogResult = DialogResult.OK;
         }
 

@@ -196,6 +196,7 @@ namespace WPFClass
             if( FList.Count > 0 ) {
                 FBackButton.Enabled = true;
                 FForeButton.Enabled = false;
+                FList.RemoveRange( FCurIndex + 1, FList.Count - FCurIndex - 1 );   // 戻ったあとの進む先は捨てる
             }
 
             FLocked = false;

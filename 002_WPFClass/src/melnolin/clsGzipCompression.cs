@@ -56,7 +56,7 @@ namespace melnolin
             MemoryStream zipMs;
             int fileLen;
             for( int i = 0; i < num; i++) {
-                fsIn = new FileStream( filePaths[i], FileMode.Open );
+                fsIn = new FileStream( filePaths[i], FileMode.Open, FileAccess.Read );
                 fileLen = (int)fsIn.Length;
                 Byte[] bytefileIn = new Byte[fileLen];
                 int readSize = fsIn.Read( bytefileIn, 0, fileLen );
@@ -118,7 +118,7 @@ namespace melnolin
                 }
             }
 
-            FileStream fsIn = new FileStream( gzipsFileName, FileMode.Open );
+            FileStream fsIn = new FileStream( gzipsFileName, FileMode.Open, FileAccess.Read );
             BinaryReader bwIn = new BinaryReader( fsIn, System.Text.Encoding.GetEncoding( 932 ) );
 
             int keyword = bwIn.ReadInt32();

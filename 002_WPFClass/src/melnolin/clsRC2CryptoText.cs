@@ -35,7 +35,7 @@ namespace melnolin
 		/// <returns>暗号化したbyte配列</returns>
 		public byte[] Encrypt(string text)
 		{
-			if(text == null | text.Length < 1 )
+			if(text == null || text.Length < 1 )
 			{
 				throw new Exception("暗号化するテキストが空です");
 			}
@@ -54,9 +54,11 @@ namespace melnolin
 			//マウスカーソルを砂時計にする
 			Cursor.Current = Cursors.WaitCursor;
 
-			//共有キーを設定する
+			//共有キーを設定する(IVはブロック長の8バイトに合わせる)
 			RC2.Key = this.FPassArray;
-			RC2.IV = this.FPassArray;
+			byte[] iv = this.FPassArray;
+			Array.Resize(ref iv, RC2.BlockSize / 8);
+			RC2.IV = iv;
 
 			//暗号化する文字列をバイト配列に変換する
 			byte[] textBytes = 
@@ -111,7 +113,7 @@ namespace melnolin
 		/// <returns>復号化された文字列</returns>
 		public  string Decrypt(byte[] data)
 		{
-			if(data == null | data.Length < 1)
+			if(data == null || data.Length < 1)
 			{
 				throw new Exception("復号化するデータが空です");
 			}
@@ -130,9 +132,11 @@ namespace melnolin
 			//マウスカーソルを砂時計にする
 			Cursor.Current = Cursors.WaitCursor;
 
-			//共有キーを設定する
+			//共有キーを設定する(IVはブロック長の8バイトに合わせる)
 			RC2.Key = this.FPassArray;
-			RC2.IV = this.FPassArray;
+			byte[] iv = this.FPassArray;
+			Array.Resize(ref iv, RC2.BlockSize / 8);
+			RC2.IV = iv;
 
 			//対称アルゴリズムのオブジェクトを作成する
 			ICryptoTransform ct = RC2.CreateDecryptor();
