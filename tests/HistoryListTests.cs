@@ -23,8 +23,8 @@ namespace WPFClass.Tests
             Assert.Equal( new object[] { "d", "a", "c" }, new object[] { combo.Items[0], combo.Items[1], combo.Items[2] } );
             Assert.Equal( 3, combo.Items.Count );
 
-            Assert.Equal( "d\na\nc", list.GetCommaSeparatedString() );
-            Assert.Equal( new[] { "d", "a", "c" }, list.GetSplitString( list.GetCommaSeparatedString() ) );
+            Assert.Equal( "d\na\nc", list.GetNewLineSeparatedString() );
+            Assert.Equal( new[] { "d", "a", "c" }, list.GetSplitString( list.GetNewLineSeparatedString() ) );
         }
     }
 }

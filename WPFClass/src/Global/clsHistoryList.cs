@@ -104,7 +104,7 @@ namespace Global
 		/// 項目を「\n」を挿入して連結した文字列を取得する
 		/// </summary>
 		/// <returns>連結した文字列</returns>
-		public string GetCommaSeparatedString()
+		public string GetNewLineSeparatedString()
 		{
 			string s = string.Empty;
 
