@@ -148,8 +148,7 @@ namespace melnolin
                 }
                 int fileLen = bwIn.ReadInt32();
                 int zipFileLen = bwIn.ReadInt32();
-                Byte[] bytefileIn = new Byte[zipFileLen];
-                bytefileIn = bwIn.ReadBytes( zipFileLen );
+                Byte[] bytefileIn = bwIn.ReadBytes( zipFileLen );
 
                 MemoryStream zipMs = new MemoryStream(bytefileIn);
                 FileStream fsOut = new FileStream( fileName, FileMode.Create );
@@ -208,8 +207,7 @@ namespace melnolin
             string fileName = bwIn.ReadString();
             int fileLen = bwIn.ReadInt32();
             int zipFileLen = bwIn.ReadInt32();
-            Byte[] bytefileIn = new Byte[zipFileLen];
-            bytefileIn = bwIn.ReadBytes( zipFileLen );
+            Byte[] bytefileIn = bwIn.ReadBytes( zipFileLen );
 
             MemoryStream zipMs = new MemoryStream(bytefileIn);
             GZipStream decompStream = new GZipStream( zipMs, CompressionMode.Decompress );

@@ -23,9 +23,7 @@ namespace melnolin
 		/// <param name="password">暗号化/復号化に使用するパスワード</param>
 		public clsRC2CryptoText(string password)
 		{
-			byte[] s = Encoding.Default.GetBytes(password);
-
-			this.FPassArray = s;
+			this.FPassArray = Encoding.Default.GetBytes(password);
 		}
 
 		/// <summary>
